@@ -17,6 +17,7 @@ public class Boss8Control : MonoBehaviour {
 	void Start () {
 
 		idle ();
+		_enemy._CallBackToDie += Die;
 	}
 	void Move()
 	{
