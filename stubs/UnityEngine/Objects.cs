@@ -47,9 +47,10 @@ namespace UnityEngine
 			_active = value;
 			if (was != activeInHierarchy) Engine.Activate (this, !was);
 		}
-		public T AddComponent<T> () where T : Component, new()
+		public T AddComponent<T> () where T : Component, new() { return (T)AddComponent (typeof(T)); }
+		public Component AddComponent (Type componentType)
 		{
-			T c = new T ();
+			Component c = (Component)Activator.CreateInstance (componentType);
 			Attach (c);
 			return c;
 		}
