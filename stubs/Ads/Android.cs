@@ -51,7 +51,7 @@ namespace UnityEngine
 		};
 		static readonly string[] logged = { "showBanner", "hideBanner", "onBackPress", "setDefaultAds", "showTest", "addTestDevice" };
 		static readonly AndroidJavaObject _activity = new AndroidJavaObject ("android.app.Activity");
-		static AndroidJavaProxy _adsListener;
+		internal static AndroidJavaProxy adsListener;
 
 		internal static object GetStatic (string className, string fieldName)
 		{
@@ -66,17 +66,17 @@ namespace UnityEngine
 				Answer (Listener (args [2], "a.a.RequestListener"), "onFinish", args [1], "finish");
 				break;
 			case "a.a.AdConfig.setAdListener":
-				_adsListener = Listener (args [0], "a.a.AdsListener");
+				adsListener = Listener (args [0], "a.a.AdsListener");
 				break;
 			case "a.a.AdConfig.loadAds":
-				Answer (_adsListener, "onLoaded", args [0]);
+				Answer (adsListener, "onLoaded", args [0]);
 				break;
 			case "a.a.AdConfig.loadAndShowAds":
-				Answer (_adsListener, "onLoaded", args [0]);
-				Answer (_adsListener, "onDismissed", args [0]);
+				Answer (adsListener, "onLoaded", args [0]);
+				Answer (adsListener, "onDismissed", args [0]);
 				break;
 			case "a.a.AdConfig.showAds":
-				Answer (_adsListener, "onDismissed", args [0]);
+				Answer (adsListener, "onDismissed", args [0]);
 				break;
 			default:
 				if (!logged.Contains (method)) throw new AndroidJavaException ("java.lang.NoSuchMethodError: " + className + "." + method);
