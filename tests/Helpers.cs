@@ -16,11 +16,12 @@ static class W
 		Engine.Step (Level.Frame);
 		return l;
 	}
-	/// <summary>The level with its enemies and boss taken out, for a test of one part alone.</summary>
-	public static Level Alone ()
+	/// <summary>Level 1 with its enemies and boss taken out but those named, for a test of one part alone.</summary>
+	public static Level Alone (params string[] keep)
 	{
 		Level l = Lv ();
-		l.enemies.ForEach (e => e.gameObject.SetActive (false));
+		l.enemies.Where (e => !keep.Contains (e.name)).ToList ().ForEach (e => UnityEngine.Object.Destroy (e.gameObject));
+		Engine.Step (Level.Frame);
 		return l;
 	}
 	public static GameObject Obj (string name) { return Level.Obj (name, 0, 0); }

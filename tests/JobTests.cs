@@ -162,8 +162,16 @@ public class JobTests
 	{
 		Level l = W.Lv ();
 		l.player.SetActive (false);
-		Engine.Run (40);
-		Assert.NotEmpty (W.Clones ("item"));
+		Transform still = W.Spawn (l, "item", new Vector3 (3, 2, 0));
+		still.GetComponent<Rigidbody2D> ().gravityScale = 0;
+		Engine.Run (8.9f);
+		Assert.True (still.gameObject.activeSelf);
+		Engine.Run (0.2f);
+		Assert.False (still.gameObject.activeSelf);
+		for (int i = 0; i < 1000 && W.Live ("item").Count == 0; i++) Engine.Step (Level.Frame);
+		Vector3 drop = W.Live ("item") [0].transform.position;
+		Assert.InRange (drop.x, -5, 5);
+		Assert.InRange (drop.y, 3.5f, 4);
 		l.player.SetActive (true);
 		Transform item = W.Spawn (l, "item", l.player.transform.position + new Vector3 (0, 1.5f, 0));
 		int gun = int.Parse (item.GetComponent<SpriteRenderer> ().sprite.name.Substring (6));
@@ -175,15 +183,21 @@ public class JobTests
 	}
 
 	[Fact]
-	public void A_player_bullet_hurts_an_enemy_with_effect_and_sound_and_despawns()
+	public void Player_bullets_hurt_an_enemy_with_effect_and_sound_and_despawn_but_5_and_9_pierce()
 	{
-		Level l = W.Lv ();
-		EnemyControl barrel = W.Enemy<thungnoControl> (l);
-		Transform b = W.Spawn (l, "bulletGun1", barrel.transform.position);
-		Engine.Step (Level.Frame);
-		Assert.Equal (2, barrel.hp);
-		Assert.False (b.gameObject.activeSelf);
-		Assert.NotEmpty (W.Live ("effBullet"));
+		Level l = W.Alone ();
+		GameObject target = Level.Obj ("target", 0, 0, null, "enemy", 10);
+		target.AddComponent<BoxCollider2D> ();
+		EnemyControl e = target.AddComponent<EnemyControl> ();
+		e.hp = 100;
+		string[] bullets = { "bulletGun1", "bulletgun2", "bulletgun3", "bulletGun4", "bulletGun5", "bulletGun6", "bulletGun7", "bulletGun8", "BulletFire9" };
+		foreach (string name in bullets) {
+			Transform b = W.Spawn (l, name, Vector3.zero);
+			Engine.Step (Level.Frame);
+			Assert.Equal (100 - Array.IndexOf (bullets, name) - 1, e.hp);
+			Assert.Equal (name == "bulletGun5" || name == "BulletFire9", b.gameObject.activeSelf);
+		}
+		Assert.Equal (8, W.Clones ("effBullet").Count);
 		Assert.True (W.Sound (l, "destroydan1").isPlaying);
 	}
 
@@ -214,18 +228,24 @@ public class JobTests
 	[Fact]
 	public void Enemies_move_attack_hurt_the_player_die_and_leave_the_camera()
 	{
-		Level l = W.Lv ();
-		l.bossEnemy.gameObject.SetActive (false);
-		EnemyControl six = W.Enemy<Enemy6Control> (l), flower = W.Enemy<FlowerEnemy> (l);
+		(string enemy, string attack)[] attacks = { ("Enemy6Control", "BulletEnemy1"), ("Enemy7Control", "bomb7"),
+			("Enemy8Control", "effAttack"), ("Enemy9Control", "BulletBoss2"), ("FlowerEnemy", "BulletEnemy1") };
+		foreach ((string enemy, string attack) a in attacks) {
+			Level l = W.Alone (a.enemy);
+			EnemyControl e = l.enemies.First (x => x.name == a.enemy);
+			for (int i = 0; i < 300 && W.Clones (a.attack).Count == 0; i++) Engine.Step (Level.Frame);
+			Assert.NotEmpty (W.Clones (a.attack));
+			e.hit (e.hp, Vector3.zero);
+			Engine.Step (Level.Frame);
+			Assert.False (e.gameObject.activeInHierarchy);
+			Assert.NotEmpty (W.Live ("effDie"));
+		}
+		Level all = W.Lv ();
+		all.bossEnemy.gameObject.SetActive (false);
+		EnemyControl six = W.Enemy<Enemy6Control> (all);
 		Engine.Run (4);
 		Assert.True (six.transform.position.x < 0);
-		Assert.NotEmpty (W.Clones ("bomb7"));
-		Assert.NotEmpty (W.Clones ("BulletEnemy1"));
-		Assert.True (l.playerControl.hp < 100);
-		flower.hit (10, Vector3.zero);
-		Engine.Step (Level.Frame);
-		Assert.False (flower.gameObject.activeInHierarchy);
-		Assert.NotEmpty (W.Live ("effDie"));
+		Assert.True (all.playerControl.hp < 100);
 		Engine.Run (4);
 		Assert.False (six.gameObject.activeInHierarchy);
 	}
@@ -235,7 +255,12 @@ public class JobTests
 	[InlineData (5)] [InlineData (6)] [InlineData (7)] [InlineData (8)]
 	public void Each_boss_wakes_fights_and_its_death_unlocks_the_next_level_and_wins(int n)
 	{
-		Level l = Level.Build (n);
+		Level l = W.Lv (n);
+		l.enemies.Where (e => e != l.bossEnemy).ToList ().ForEach (e => UnityEngine.Object.Destroy (e.gameObject));
+		float x = l.boss.transform.position.x;
+		Engine.Run (8);
+		Assert.True (n == 8 ? l.boss.transform.position.x != x : l.playerControl.hp < 100);
+		l.playerControl.hp = 100;
 		List<string> lines = new List<string> ();
 		Assert.Equal ("WIN", l.Play (lines.Add));
 		float[] hp = lines.Where (s => s.StartsWith ("boss hp ")).Select (s => float.Parse (s.Substring (8))).ToArray ();

@@ -109,9 +109,8 @@ public class EnemyRules
 	[Fact]
 	public void The_melee_blow_hurts_the_player_only_within_reach_of_the_hit_point()
 	{
-		Level l = W.Alone ();
+		Level l = W.Alone ("Enemy8Control");
 		EnemyControl e = W.Enemy<Enemy8Control> (l);
-		e.gameObject.SetActive (true);
 		Transform player = l.player.transform;
 		e.transform.position = player.position + new Vector3 (0.9f, 0, 0);
 		Engine.Step (Level.Frame);
@@ -141,11 +140,8 @@ public class EnemyRules
 	[Fact]
 	public void An_enemy_leaving_the_camera_is_removed_only_behind_it()
 	{
-		Level l = W.Alone ();
+		Level l = W.Alone ("Enemy8Control", "Enemy9Control");
 		EnemyControl ahead = W.Enemy<Enemy8Control> (l), behind = W.Enemy<Enemy9Control> (l);
-		ahead.gameObject.SetActive (true);
-		behind.gameObject.SetActive (true);
-		Engine.Step (Level.Frame);
 		ahead.transform.position = new Vector3 (10, 0, 0);
 		behind.transform.position = new Vector3 (-10, 0, 0);
 		Engine.Step (Level.Frame);
