@@ -35,7 +35,6 @@ namespace UnityEngine
 			Engine.objects.Add (this);
 		}
 		public Transform transform { get { return (Transform)components [0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return _active; } }
 		public bool activeInHierarchy {
 			get { return _active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
@@ -101,7 +100,6 @@ namespace UnityEngine
 			}
 		}
 		public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
-		public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; } }
 		public Vector3 localScale { get { return _localScale; } set { _localScale = value; } }
 		public Vector3 position {
 			get { return _parent == null ? _localPosition : _parent.TransformPoint (_localPosition); }
