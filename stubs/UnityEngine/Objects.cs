@@ -26,7 +26,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 		bool _active = true;
-		public GameObject () : this ("New Game Object") { }
 		/// <summary>A RectTransform among the types takes the place of the Transform, as for UI objects.</summary>
 		public GameObject (string name, params Type[] types)
 		{
