@@ -71,7 +71,7 @@ public class Level
 		l.Enemy (typeof(FlowerEnemy), 1, 0, 4);
 		l.Enemy (typeof(Enemy8Control), 3, 0, 6);
 		l.Enemy (typeof(Enemy9Control), 4, 0, 6);
-		l.Enemy (typeof(Enemy6Control), 6, 0, 5);
+		l.Enemy (typeof(Enemy6Control), 6, 0, 1);
 		l.Enemy (typeof(Enemy7Control), 6, 3, 1);
 		Type[] bosses = { typeof(Boss3Control), typeof(FlowerBossControl), typeof(Boss1Control), typeof(Boss2Control),
 			typeof(Boss5Control), typeof(Boss6Control), typeof(Boss7Control), typeof(Boss8Control) };

@@ -148,6 +148,18 @@ public class EnemyRules
 		Assert.True (ahead.gameObject.activeInHierarchy);
 		Assert.False (behind.gameObject.activeInHierarchy);
 	}
+
+	[Theory]
+	[InlineData ("Enemy6Control")] [InlineData ("Enemy7Control")] // removed at the first hit, hp unchecked
+	public void An_enemy_of_the_start_removed_at_its_first_hit_scores_its_starting_hp(string enemy)
+	{
+		Level l = W.Alone (enemy);
+		EnemyControl e = l.enemies.Find (x => x.name == enemy);
+		float start = e.hp;
+		l.Play (s => { }, 10);
+		Assert.False (e.gameObject.activeInHierarchy);
+		Assert.Equal ((int)start, l.playerControl.score);
+	}
 }
 
 public class BossRules
