@@ -4,10 +4,11 @@ public class BulletBoss9Control : MonoBehaviour {
 
 	public Rigidbody2D _rig;
 	public EnemyControl _enemy;
-	void Start()
+	void OnEnable()
 	{
 		Invoke ("despawm", 5);
-		// The bullet carries its own EnemyControl, so player shots can destroy it.
+		// The bullet carries its own EnemyControl, so player shots can destroy it; each spawn hooks Die once.
+		_enemy._CallBackToDie -= Die;
 		_enemy._CallBackToDie += Die;
 	}
 	void despawm()

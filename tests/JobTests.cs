@@ -305,6 +305,15 @@ public class JobTests
 		Assert.True (far.gameObject.activeSelf);
 		Engine.Run (2.1f);
 		Assert.False (far.gameObject.activeSelf);
+		// Spawned again from the pool, each can be shot down again, and each expires again.
+		Transform[] again = new[] { 0, 2, 4 }.Select (y => W.Spawn (l, "BulletBoss9", at + new Vector3 (30, y, 0))).ToArray ();
+		Engine.Step (Level.Frame);
+		foreach (Transform t in again) W.Spawn (l, "bulletGun1", t.position);
+		Engine.Step (Level.Frame);
+		Assert.All (again, t => Assert.False (t.gameObject.activeSelf));
+		again = new[] { 0, 2, 4 }.Select (y => W.Spawn (l, "BulletBoss9", at + new Vector3 (30, y, 0))).ToArray ();
+		Engine.Run (5.1f);
+		Assert.All (again, t => Assert.False (t.gameObject.activeSelf));
 	}
 
 	[Fact]
