@@ -49,7 +49,7 @@ public class Boss6Control : MonoBehaviour {
 	{
 		Transform bullet = PathologicalGames.PoolManager.Pools ["game"].Spawn ("BulletEnemy1");
 		bullet.position = shotPoint.position;
-		bullet.GetComponent<BulletEnemyControl> ().Init (5, -transform.right * 8);
+		bullet.GetComponent<BulletEnemyControl> ().Init (5, -_gun.right * 8);
 		Transform eff = PathologicalGames.PoolManager.Pools ["game"].Spawn ("effGun1");
 		eff.position = shotPoint.position;
 		eff.right = -_gun.right ;

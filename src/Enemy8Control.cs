@@ -36,7 +36,7 @@ public class Enemy8Control : MonoBehaviour {
 			transform.Translate (Vector3.left*Time.smoothDeltaTime*1.2f);
 			// Layer 14 only; something within 0.35 units ahead starts a detour of 2 to 4 units,
 			// clamped to within 6.4 of the camera.
-			RaycastHit2D hit = Physics2D.Raycast (transform.position,Vector3.left,0.35f,1<<14);
+			RaycastHit2D hit = Physics2D.Raycast (transform.position,-transform.right,0.35f,1<<14);
 			if(hit.collider!=null && _checkPoint.y ==-10){
 				_checkPoint = new Vector2( transform.position.x + UnityEngine.Random.Range(2.0f,4.0f) * Mathf.Sign (transform.right.x),-5f);
 				_checkPoint = new Vector2(Mathf.Clamp(_checkPoint.x,Camera.main.transform.position.x - 6.4f,Camera.main.transform.position.x + 6.4f),_checkPoint.y);

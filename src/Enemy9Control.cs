@@ -52,7 +52,7 @@ public class Enemy9Control : MonoBehaviour {
 	void Update () {
 		if( _isMove && _stt == status.run) {
 			transform.Translate (Vector3.left*Time.smoothDeltaTime*1.2f);
-			RaycastHit2D hit = Physics2D.Raycast (transform.position,Vector3.left,0.35f,1<<14);
+			RaycastHit2D hit = Physics2D.Raycast (transform.position,-transform.right,0.35f,1<<14);
 			// Blocked by layer 14 within 0.35 units: pick a detour 2 to 4 units ahead, clamped to
 			// 6.4 of the camera.
 			if(hit.collider!=null && _checkPoint.y ==-10){

@@ -150,6 +150,23 @@ public class EnemyRules
 	}
 
 	[Theory]
+	[InlineData ("Enemy8Control")] [InlineData ("Enemy9Control")]
+	public void A_walker_facing_right_turns_back_from_an_obstacle_ahead_but_not_from_one_behind(string enemy)
+	{
+		Level l = W.Alone (enemy, "thungnoControl");
+		EnemyControl e = l.enemies.Find (x => x.name == enemy);
+		Transform barrel = W.Enemy<thungnoControl> (l).transform;
+		for (int i = 0; i < 300 && e.GetComponent<Animator> ().state != "run"; i++) Engine.Step (Level.Frame);
+		e.transform.eulerAngles = new Vector3 (0, 180, 0);
+		barrel.position = e.transform.position + new Vector3 (-0.6f, 0, 0);
+		Engine.Step (Level.Frame);
+		Assert.Equal (180, e.transform.eulerAngles.y, 3);
+		barrel.position = e.transform.position + new Vector3 (0.6f, 0, 0);
+		Engine.Step (Level.Frame);
+		Assert.Equal (0, e.transform.eulerAngles.y, 3);
+	}
+
+	[Theory]
 	[InlineData ("Enemy6Control")] [InlineData ("Enemy7Control")] // removed at the first hit, hp unchecked
 	public void An_enemy_of_the_start_removed_at_its_first_hit_scores_its_starting_hp(string enemy)
 	{
@@ -203,6 +220,18 @@ public class BossRules
 		Assert.True (l.bossEnemy._hpbar.gameObject.activeSelf);
 		Engine.Run (1.1f);
 		Assert.Equal (3, l.camera.transform.position.x, 3);
+	}
+
+	[Fact]
+	public void Boss6_shoots_along_its_gun_at_a_player_above_it()
+	{
+		Level l = W.Lv (6);
+		l.enemies.FindAll (e => e != l.bossEnemy).ForEach (e => UnityEngine.Object.Destroy (e.gameObject));
+		l.player.transform.position = l.boss.transform.position + new Vector3 (-4, 3, 0);
+		for (int i = 0; i < 600 && W.Clones ("BulletEnemy1").Count == 0; i++) Engine.Step (Level.Frame);
+		Vector2 v = W.Clones ("BulletEnemy1") [0].GetComponent<Rigidbody2D> ().velocity;
+		Assert.True (v.y > 1 && v.x < 0);
+		Assert.Equal (8, v.magnitude, 3);
 	}
 }
 
