@@ -11,7 +11,9 @@ public class Bullet2Control : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D col)
 	{
 		if (col.gameObject.tag == "enemy") {
+			if (gameObject.activeInHierarchy) {
 			PathologicalGames.PoolManager.Pools ["game"].Despawn (transform);
+			}
 			PathologicalGames.PoolManager.Pools ["game"].Spawn (_eff.name).position = transform.position;
 			EnemyControl e = col.gameObject.GetComponent<EnemyControl> ();
 			if (e != null) {
@@ -21,7 +23,9 @@ public class Bullet2Control : MonoBehaviour {
 			AudioControl.Instance.OpenSound ("destroydan1");
 		}
 		if (col.gameObject.tag == "ground") {
+			if (gameObject.activeInHierarchy) {
 			PathologicalGames.PoolManager.Pools ["game"].Despawn (transform);
+			}
 			PathologicalGames.PoolManager.Pools ["game"].Spawn (_eff.name).position = transform.position;
 			AudioControl.Instance.OpenSound ("destroydan1");
 		}

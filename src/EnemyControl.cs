@@ -27,7 +27,7 @@ public class EnemyControl : MonoBehaviour {
 		if (_hpbar != null) {
 			_hpbar.fillAmount = hp / score; 
 		}
-		if (hp <= 0) {
+		if (hp <= 0 && hp + _dame > 0) {
 			PlayerControl.Instance.ChangScore(score);
 		}
 		// Subscribers get every hit, not only the killing one, and must check hp themselves.

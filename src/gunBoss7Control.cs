@@ -16,7 +16,7 @@ public class gunBoss7Control : MonoBehaviour {
 	{
 		_ani.Play ("gunattack",0,0);
 		countAttack--;
-		if (countAttack <= 0) {
+		if (countAttack < 0) {
 			idle ();
 		}
 	}
