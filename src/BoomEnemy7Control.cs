@@ -4,7 +4,7 @@ using UnityEngine;
 public class BoomEnemy7Control : MonoBehaviour {
 	public EnemyControl _enemy;
 	public GameObject _effDestroy;
-	void Start () {
+	void OnEnable () {
 		_enemy._CallBackToDie += new EnemyControl.Calldie(Die);
 	}
 	void Die(Vector3 pos){

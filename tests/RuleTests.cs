@@ -135,6 +135,11 @@ public class EnemyRules
 		Assert.False (onPlayer.gameObject.activeSelf || onGround.gameObject.activeSelf || away.gameObject.activeSelf);
 		Assert.Equal (99, l.playerControl.hp);
 		Assert.Equal (2, W.Clones ("effBoom").Count);
+		// Spawned again from the pool, a bomb that is shot still blasts.
+		Transform again = W.Spawn (l, "bomb7", new Vector3 (0, 2, 0));
+		Engine.Step (Level.Frame);
+		again.GetComponent<EnemyControl> ().hit (1, Vector3.zero);
+		Assert.False (again.gameObject.activeSelf);
 	}
 
 	[Fact]
