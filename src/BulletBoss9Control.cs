@@ -7,7 +7,8 @@ public class BulletBoss9Control : MonoBehaviour {
 	void OnEnable()
 	{
 		Invoke ("despawm", 5);
-		// The bullet carries its own EnemyControl, so player shots can destroy it; each spawn hooks Die once.
+		// The bullet carries its own EnemyControl, so player shots can destroy it; each spawn hooks
+		// Die once.
 		_enemy._CallBackToDie -= Die;
 		_enemy._CallBackToDie += Die;
 	}
