@@ -9,7 +9,7 @@ public class Bullet9Control : MonoBehaviour {
 	}
 	void despawm()
 	{
-		if (gameObject.activeInHierarchy && gameObject.activeInHierarchy) {
+		if (gameObject.activeInHierarchy) {
 			PathologicalGames.PoolManager.Pools ["game"].Despawn (transform);
 		}
 	}
