@@ -70,7 +70,6 @@ public class Enemy8Control : MonoBehaviour {
 	private void Attack(){
 		_isMove = false;
 		_stt = status.attack;
-		_isMove = false;
 		_ani.Play ("attack",0,0);
 	}
 	/// <summary>
@@ -132,7 +131,7 @@ public class Enemy8Control : MonoBehaviour {
 		} else {
 			_ani.speed = 0;
 			_render.sprite = _imfface;
-			_rig.velocity = _rig.velocity = new Vector2 (Mathf.Sign (transform.position.x - pos.x) * 2, 0);
+			_rig.velocity = new Vector2 (Mathf.Sign (transform.position.x - pos.x) * 2, 0);
 			_isMove = false;
 			this.Invoke ("BackToNor", 0.3f);
 		}
