@@ -16,8 +16,7 @@ public class thungnoControl : MonoBehaviour {
 			Destroy (gameObject);
 			// Unhooks from the enemy so a later callback does not run on a destroyed barrel.
 			_enemy._CallBackToDie -= Die;
-			Transform _eff = PoolManager.Pools ["game"].Spawn ("effDestroyBullet7");
-			_eff.position = this.transform.position;
+			PoolManager.Pools ["game"].Spawn ("effDestroyBullet7").position = this.transform.position;
 			AudioControl.Instance.OpenSound ("thungno");
 			// Hits colliders within radius 1 on layers 8, 10, 11 and 13 for 5 damage each.
 			Collider2D[] col = Physics2D.OverlapCircleAll (transform.position, 1, (1 << 13) | (1 << 11) | (1 << 10) | (1 << 8));
