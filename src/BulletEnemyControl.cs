@@ -14,14 +14,14 @@ public class BulletEnemyControl : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Damage is stored per spawn because the object is pooled. Pass _sound true to skip the firing
+	/// Damage is stored per spawn because the object is pooled. Pass _mute true to skip the firing
 	/// sound.
 	/// </summary>
-	public void Init(float _dame , Vector2 _vel, bool _sound = false)
+	public void Init(float _dame , Vector2 _vel, bool _mute = false)
 	{
 		dame = _dame;
 		_rig.velocity = _vel;
-		if (!_sound)
+		if (!_mute)
 		AudioControl.Instance.OpenSound ("gunenemy");
 	}
 	void OnTriggerEnter2D(Collider2D col)
