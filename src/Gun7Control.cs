@@ -11,7 +11,7 @@ public class Gun7Control : MonoBehaviour {
 		PlayerControl.Instance._attackCall += fire;
 		// 9999 rounds; the count is also what the HUD shows.
 		countBullet = 9999;
-		PlayerControl.Instance.ChangCountBulletText (9999);
+		PlayerControl.Instance.ChangCountBulletText (countBullet);
 		PlayerControl.Instance.HandRender = _ren;
 		// Starts firing at once if the touch is already held when this gun becomes active.
 		if (PlayerControl.isTouch) {

@@ -11,7 +11,7 @@ public class Gun8Control : MonoBehaviour {
 		PlayerControl.Instance._attackCall += fire;
 		// 9999 rounds, shown on the HUD at once.
 		countBullet = 9999;
-		PlayerControl.Instance.ChangCountBulletText (9999);
+		PlayerControl.Instance.ChangCountBulletText (countBullet);
 		PlayerControl.Instance.HandRender = _ren;
 		if (PlayerControl.isTouch) {
 			fire(); 

@@ -12,7 +12,7 @@ public class Gun9Control : MonoBehaviour {
 		PlayerControl.Instance._attackCall += fire;
 		// 9999 rounds; the coroutine uses one every 0.08 seconds while the touch is held.
 		countBullet = 9999;
-		PlayerControl.Instance.ChangCountBulletText (9999);
+		PlayerControl.Instance.ChangCountBulletText (countBullet);
 		PlayerControl.Instance.HandRender = _ren;
 		if (PlayerControl.isTouch) {
 			fire(); 

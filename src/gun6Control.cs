@@ -11,9 +11,9 @@ public class gun6Control : MonoBehaviour {
 	{
 		_ren.enabled = true;
 		PlayerControl.Instance._attackCall += fire;
-		// Count and label both start at 9999 and must stay in step.
+		// Count and label both start at 9999.
 		countBullet = 9999;
-		PlayerControl.Instance.ChangCountBulletText (9999);
+		PlayerControl.Instance.ChangCountBulletText (countBullet);
 		PlayerControl.Instance.HandRender = _ren;
 		if (PlayerControl.isTouch) {
 			fire();
